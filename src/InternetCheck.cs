@@ -1,0 +1,10 @@
+namespace peldetra
+{
+    public class InternetCheck
+    {
+        public InternetCheck()
+        { 
+        
+        }
+    }
+}
