@@ -1,6 +1,5 @@
 using Common;
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -8,8 +7,6 @@ namespace peldetra
 {
 	public class frmLogin : Form
 	{
-		private IContainer components;
-
 		private Label labUser;
 
 		private TextBox txtUser;
@@ -73,15 +70,6 @@ namespace peldetra
 			{
 				System.Windows.Forms.MessageBox.Show("重置密码的邮件已发送，请查收邮箱。");
 			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.components != null)
-			{
-				this.components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()

@@ -1,6 +1,5 @@
 using Common;
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -8,8 +7,6 @@ namespace peldetra
 {
 	public class frmUpdatePwd : Form
 	{
-		private IContainer components;
-
 		private Label labOldPwd;
 
 		private TextBox txtOldPwd;
@@ -41,15 +38,6 @@ namespace peldetra
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
 			this.Close();
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.components != null)
-			{
-				this.components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
@@ -106,7 +94,7 @@ namespace peldetra
 			base.MaximizeBox = false;
 			base.MinimizeBox = false;
 			base.Name = "frmUpdatePwd";
-			base.StartPosition = FormStartPosition.CenterParent;
+			base.StartPosition = FormStartPosition.CenterScreen;
 			this.Text = "修改密码";
 			base.ResumeLayout(false);
 			base.PerformLayout();

@@ -10,7 +10,7 @@ namespace Update
     {
         static void Main()
         {
-            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "updateinfo");
+            string folder = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/')), "updateinfo");
             Console.WriteLine("update: " + File.ReadAllText(Path.Combine(folder, "updatenote.txt")));
             foreach (string file in File.ReadAllLines(Path.Combine(folder, "updatefilelist.txt")))
             {
