@@ -61,11 +61,6 @@ namespace peldetra
 
 		private void lnkForget_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			if (this.txtUser.Text.Trim() == "")
-			{
-				System.Windows.Forms.MessageBox.Show("请先输入邮箱");
-				return;
-			}
 			if (LoginManager.ResetPwd(this.txtUser.Text.Trim()))
 			{
 				System.Windows.Forms.MessageBox.Show("重置密码的邮件已发送，请查收邮箱。");
