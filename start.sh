@@ -8,6 +8,7 @@ dotnet build src/peldetra.csproj -nologo -v q
 dotnet build stubs/Server/Server.csproj -nologo -v q
 mono stubs/Server/bin/Debug/net48/Server.exe &
 trap "kill $!" EXIT
+until (exec 3<>/dev/tcp/127.0.0.1/8002) 2>/dev/null; do sleep 0.2; done
 cd src/bin/Debug/net48
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then

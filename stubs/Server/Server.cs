@@ -146,7 +146,7 @@ namespace Server
                 case "/api/video/list.ashx":
                     return nodeArray(data.Nodes.Where(n => n.Parent.ToString() == value(form, "id")).ToList());
                 case "/api/video/search.ashx":
-                    List<Node> found = data.Nodes.Where(n => n.Type == 2 && value(form, "key") != "" && n.Name.Contains(value(form, "key"))).ToList();
+                    List<Node> found = data.Nodes.Where(n => n.Type == 2 && value(form, "key") != "" && n.Name.IndexOf(value(form, "key"), StringComparison.OrdinalIgnoreCase) >= 0).ToList();
                     return found.Count == 0 ? "[{\"id\":0}]" : nodeArray(found);
                 case "/api/user/authority.ashx":
                     return Convert.ToBase64String(Encoding.UTF8.GetBytes(authority(value(form, "videoid"))));
