@@ -14,5 +14,5 @@ export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
   mono peldetra.exe
 else
-  xvfb-run -a -s "-screen 0 1280x800x24" sh -c 'openbox & mono peldetra.exe'
+  xvfb-run -a -s "-screen 0 1280x800x24" sh -c 'openbox & sleep 1; mono peldetra.exe'
 fi

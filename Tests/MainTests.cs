@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using AxWMPLib;
@@ -134,8 +135,17 @@ namespace Tests
         {
             string video = Path.Combine(Bin, "local.wmv");
             File.WriteAllText(video, "");
-            Run(() => Call(main, "startPlayNativeVideo", video));
-            Run(() => Assert.Equal("正在播放", player.status));
+            Forms["DialogForm"] = form =>
+            {
+                form.Controls.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = video;
+                ((Button)form.AcceptButton).PerformClick();
+            };
+            Run(() => Click(main, "打开本地视频ToolStripMenuItem_Click"));
+            Run(() =>
+            {
+                Assert.Equal(video, player.URL);
+                Assert.Equal("正在播放", player.status);
+            });
             Run(() => Call(main, "startPlayNativeVideo", video + ".missing"));
             Assert.Equal(new[] { "媒体可能已不存在，无法播放" }, Messages.FindAll(m => m.StartsWith("媒体")));
         }
@@ -230,8 +240,8 @@ namespace Tests
                 Call(main, "btnTreeCollapsedClick", null, EventArgs.Empty);
                 Assert.True(Get<SplitContainer>(main, "splitContainer1").Panel2Collapsed);
                 Click(main, "退出ToolStripMenuItem_Click");
-                Assert.True(main.IsDisposed);
             });
+            WaitFor(() => main.IsDisposed);
         }
     }
 }

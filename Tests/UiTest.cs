@@ -206,7 +206,7 @@ namespace Tests
                 }
                 foreach (Form form in forms)
                 {
-                    if (form == null || !form.Modal || !form.IsHandleCreated)
+                    if (form == null || !form.Modal || !form.Visible)
                     {
                         continue;
                     }

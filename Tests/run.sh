@@ -6,5 +6,5 @@ cd "$(dirname "$0")/.."
 bash stubs/host.sh
 dotnet build Tests/Tests.csproj -nologo -v q
 cd Tests/bin/Debug/net48
-MONO_IOMAP=all xvfb-run -a sh -c 'openbox >/dev/null 2>&1 & mono xunit.console.exe Tests.dll' 2>&1 | tee output.txt
+MONO_IOMAP=all xvfb-run -a sh -c 'openbox >/dev/null 2>&1 & sleep 1; mono xunit.console.exe Tests.dll' 2>&1 | tee output.txt
 awk '/Total:/ { gsub(",", ""); print $3 - $5 - $7 - $9 " passed, " $5 + $7 " failed" }' output.txt
