@@ -90,11 +90,11 @@ namespace AxWMPLib
         }
     }
 
-    public class Controls
+    public class PlayerControls
     {
         private AxWindowsMediaPlayer player;
 
-        internal Controls(AxWindowsMediaPlayer player)
+        internal PlayerControls(AxWindowsMediaPlayer player)
         {
             this.player = player;
         }
@@ -151,7 +151,7 @@ namespace AxWMPLib
 
         public AxWindowsMediaPlayer()
         {
-            Ctlcontrols = new Controls(this);
+            Ctlcontrols = new PlayerControls(this);
             settings = new Settings { volume = 50 };
             network = new Network();
             Error = new ErrorQueue();
@@ -168,7 +168,7 @@ namespace AxWMPLib
         public event _WMPOCXEvents_PositionChangeEventHandler PositionChange;
 
         public AxHost.State OcxState { get; set; }
-        public Controls Ctlcontrols { get; private set; }
+        public PlayerControls Ctlcontrols { get; private set; }
         public Settings settings { get; private set; }
         public Network network { get; private set; }
         public ErrorQueue Error { get; private set; }
