@@ -153,7 +153,7 @@ namespace Server
                 case "/api/collect/list.ashx":
                     return "{\"list\":[" + string.Join(",", favorites.Where(f => f.User == value(form, "user")).Select(f => "{\"id\":" + f.Id + ",\"name\":" + quote(f.Video.Name) + ",\"video\":\"" + f.Video.Id + "\"}")) + "]}";
                 case "/api/collect/add.ashx":
-                    Node video = data.Nodes.FirstOrDefault(n => n.Type == 2 && n.Id.ToString() == value(form, "id"));
+                    Node video = findVideo(value(form, "id"));
                     if (video == null || !data.Users.Any(u => u.Id == value(form, "user")))
                     {
                         return fail(response);
@@ -206,13 +206,18 @@ namespace Server
 
         static string authority(string videoId)
         {
-            Node video = data.Nodes.FirstOrDefault(n => n.Type == 2 && n.Id.ToString() == videoId);
+            Node video = findVideo(videoId);
             if (video == null)
             {
                 return "{\"type\":0,\"url\":\"\",\"name\":\"\"}";
             }
             string url = video.Play == 3 ? "http://media.example:8002/page/video.html?id=" + video.Id : video.Play == 2 ? "http://media.example:8002/video/" + video.Id + ".wmv" : "";
             return "{\"type\":" + video.Play + ",\"url\":" + quote(url) + ",\"name\":" + quote(video.Name) + "}";
+        }
+
+        static Node findVideo(string id)
+        {
+            return data.Nodes.FirstOrDefault(n => n.Type == 2 && n.Id.ToString() == id);
         }
 
         static string page(string title, IEnumerable<Node> nodes)
