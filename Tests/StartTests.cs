@@ -16,9 +16,7 @@ namespace Tests
         {
             LoginManager saved = new LoginManager { UserName = "zhang@school.example", PassWord = "123456", AutoLogin = true, IsSavePwd = true };
             saved.SaveUserPwd();
-            Thread start = new Thread(() => Call(typeof(Program), "Main"));
-            start.SetApartmentState(ApartmentState.STA);
-            start.Start();
+            Thread start = RunAlone(() => Call(typeof(Program), "Main"));
             frmMain main = null;
             for (int i = 0; i < 200 && main == null; i++)
             {
@@ -26,13 +24,16 @@ namespace Tests
                 main = openForms().OfType<frmMain>().FirstOrDefault(form => (bool)form.Invoke((Func<bool>)(() => Loaded(form))));
             }
             Assert.NotNull(main);
+            string title = null, user = null;
             main.Invoke((Action)(() =>
             {
-                Assert.Equal("实验中学   ", Get<Label>(main, "labTileName").Text);
-                Assert.Equal("当前用户:zhang@school.example", Get<Label>(main, "labUserName").Text);
+                title = Get<Label>(main, "labTileName").Text;
+                user = Get<Label>(main, "labUserName").Text;
                 main.Close();
             }));
             start.Join();
+            Assert.Equal("实验中学   ", title);
+            Assert.Equal("当前用户:zhang@school.example", user);
             Assert.Equal("1001", GlobalVar.CurrentUserId);
             Assert.True(Directory.Exists(Path.Combine(Bin, "updateinfo")));
         }
@@ -57,10 +58,11 @@ namespace Tests
             Replies["发现新版本，请升级！"] = DialogResult.Yes;
             string folder = Path.Combine(Bin, "updateinfo");
             Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(Bin, "version.txt"), "1.0");
             File.Delete(Path.Combine(folder, "updatenote.txt"));
             frmMain main = null;
             Run(() => main = new frmMain());
-            Call(main, "checkNewVer");
+            RunAlone(() => Call(main, "checkNewVer")).Join();
             Assert.Equal("新版本修复了播放列表的问题", File.ReadAllText(Path.Combine(folder, "updatenote.txt")));
             Assert.Equal(new[] { "peldetra.exe", "update.exe" }, File.ReadAllLines(Path.Combine(folder, "updatefilelist.txt")));
             Assert.True(Exits());

@@ -52,6 +52,9 @@ namespace Tests
             File.Copy(Path.Combine(Bin, "peldetra.exe.config"), ConfigFile, true);
             File.Delete(Path.Combine(Bin, "ErrLog.txt"));
             File.Delete(Path.Combine(Bin, "history.xml"));
+            // The stand-in's newest version: the main window's version check then asks from its own thread
+            // only in the upgrade test, as Mono's controls race when two threads run message loops.
+            File.WriteAllText(Path.Combine(Bin, "version.txt"), "1.1");
             Directory.SetCurrentDirectory(Bin);
             Common.GlobalVar.CurrentUserId = "";
             Common.GlobalVar.CurrentUserName = "";
@@ -101,6 +104,25 @@ namespace Tests
             {
                 throw new TargetInvocationException(error);
             }
+        }
+
+        /// <summary>
+        /// Runs the action on a thread of its own, as the program does, while the UI thread waits for it:
+        /// Mono's controls race when two threads run message loops.
+        /// </summary>
+        protected static Thread RunAlone(Action action)
+        {
+            Thread thread = new Thread(() => action());
+            thread.SetApartmentState(ApartmentState.STA);
+            ManualResetEvent started = new ManualResetEvent(false);
+            Run(() => SynchronizationContext.Current.Post(state =>
+            {
+                thread.Start();
+                started.Set();
+                thread.Join();
+            }, null));
+            started.WaitOne();
+            return thread;
         }
 
         /// <summary>Whether the program's message loop ends, as Application.Exit makes it.</summary>
