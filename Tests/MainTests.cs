@@ -55,6 +55,7 @@ namespace Tests
         [Fact]
         public void Catalogue_loads_the_top_level_and_a_category_on_expanding()
         {
+            Assert.False(CursorSetOffThread);
             Run(() =>
             {
                 Assert.Equal(new[] { "语文", "数学", "英语" }, new[] { tree.Nodes[0].Text, tree.Nodes[1].Text, tree.Nodes[2].Text });

@@ -31,6 +31,9 @@ namespace Tests
         /// <summary>What to do with a modal form, by its type's name; any other is closed.</summary>
         protected static readonly Dictionary<string, Action<Form>> Forms = new Dictionary<string, Action<Form>>();
 
+        /// <summary>Whether the last main window's cursor was set from a thread other than its own.</summary>
+        protected static bool CursorSetOffThread;
+
         static readonly HashSet<Form> seen = new HashSet<Form>();
         static Thread uiThread;
         static Control host;
@@ -153,6 +156,8 @@ namespace Tests
             Run(() =>
             {
                 form = new frmMain();
+                CursorSetOffThread = false;
+                form.CursorChanged += (sender, e) => CursorSetOffThread |= form.InvokeRequired;
                 form.Show();
             });
             WaitFor(() => Loaded(form));

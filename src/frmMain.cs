@@ -669,7 +669,7 @@ namespace peldetra
 		private void player_PlayStateChange(object sender, AxWMPLib._WMPOCXEvents_PlayStateChangeEvent e)
 		{
 			Console.WriteLine(e.newState);
-			if (e.newState == 9 && this.isPlay)
+			if (e.newState == 8 && this.isPlay)
 			{
 				if (this.categoryTree.SelectedNode != null && this.categoryTree.SelectedNode.Tag.ToString() == "2" && this.categoryTree.SelectedNode.NextNode != null)
 				{
@@ -839,8 +839,7 @@ namespace peldetra
 			this.dgvFav_His.Parent.Controls.Remove(this.dgvFav_His);
 			this.panel3.Controls.Add(this.dgvFav_His);
 			this.setCurrentTab(this.labVideoList);
-			System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(this.loadTree));
-			thread.Start();
+			base.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.loadTree));
 			System.Threading.Thread thread1 = new System.Threading.Thread(new System.Threading.ThreadStart(this.task));
 			thread1.Start();
 			this.favoriteData.Columns.Add("id");

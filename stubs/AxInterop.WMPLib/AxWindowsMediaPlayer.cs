@@ -1,9 +1,10 @@
 // Stand-in for the Windows Media Player ActiveX control (AxInterop.WMPLib.dll). Windows Media Player
 // is a Windows renderer: this control decodes nothing. It keeps the URL and the play state, runs the
 // position while playing over a fixed stand-in length of 60 seconds for every media, raises the
-// player's events (PlayStateChange 3 playing, 2 paused, 1 stopped, 8 then 9 at the end; StatusChange;
-// PositionChange on a seek), queues error -1072885353 when asked to play a local file that does not
-// exist, and draws the media's name and position. Only the members that frmMain calls.
+// player's events (PlayStateChange 9 opening a media, 3 playing, 2 paused, 1 stopped, 8 then 9 at the
+// end; StatusChange; PositionChange on a seek), queues error -1072885353 when asked to play a local
+// file that does not exist, and draws the media's name and position. Only the members that frmMain
+// calls.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -251,6 +252,10 @@ namespace AxWMPLib
                 Error.items.Add(new ErrorItem { errorCode = -1072885353, errorDescription = "找不到指定的文件。", errorContext = url });
                 OnStatusChange();
                 return;
+            }
+            if (playState == 1)
+            {
+                OnPlayStateChange(9);
             }
             lastTick = DateTime.Now;
             SetState(3, "正在播放");

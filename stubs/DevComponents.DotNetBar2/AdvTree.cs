@@ -1,7 +1,6 @@
 // Stand-in for DevComponents DotNetBar's AdvTree (DevComponents.DotNetBar2.dll), which no package
 // registry serves: a small working tree control on top of the WinForms TreeView, with only the
-// members that frmMain calls. frmMain fills the tree from a worker thread, so changes to a node
-// collection are handed to the tree's own thread.
+// members that frmMain calls.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -75,7 +74,7 @@ namespace DevComponents.AdvTree
     {
         public Node()
         {
-            Nodes = new NodeCollection(base.Nodes, () => TreeView);
+            Nodes = new NodeCollection(base.Nodes);
         }
 
         public Node(string text) : this()
@@ -115,12 +114,10 @@ namespace DevComponents.AdvTree
     public class NodeCollection
     {
         private TreeNodeCollection nodes;
-        private Func<TreeView> tree;
 
-        internal NodeCollection(TreeNodeCollection nodes, Func<TreeView> tree)
+        internal NodeCollection(TreeNodeCollection nodes)
         {
             this.nodes = nodes;
-            this.tree = tree;
         }
 
         public int Count
@@ -135,30 +132,17 @@ namespace DevComponents.AdvTree
 
         public void Add(Node node)
         {
-            change(() => nodes.Add(node));
+            nodes.Add(node);
         }
 
         public void Insert(int index, Node node)
         {
-            change(() => nodes.Insert(index, node));
+            nodes.Insert(index, node);
         }
 
         public void Clear()
         {
-            change(nodes.Clear);
-        }
-
-        private void change(Action action)
-        {
-            TreeView view = tree();
-            if (view != null && view.InvokeRequired)
-            {
-                view.Invoke(action);
-            }
-            else
-            {
-                action();
-            }
+            nodes.Clear();
         }
     }
 
@@ -166,7 +150,7 @@ namespace DevComponents.AdvTree
     {
         public AdvTree()
         {
-            Nodes = new NodeCollection(base.Nodes, () => this);
+            Nodes = new NodeCollection(base.Nodes);
             BackgroundStyle = new ElementStyle();
             Styles = new List<ElementStyle>();
         }
