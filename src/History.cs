@@ -64,7 +64,10 @@ namespace peldetra
                     serializer.Serialize(sw, his);
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                Common.Log.WriteLog(ex);
+            }
         }
         public DataTable ToTable()
         {

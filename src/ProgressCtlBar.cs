@@ -15,6 +15,17 @@ namespace peldetra
             blockBrush = new SolidBrush(blockColor);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                normalBrush.Dispose();
+                completeBrush.Dispose();
+                blockBrush.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// 未进度颜色
         /// </summary>
@@ -185,7 +196,7 @@ namespace peldetra
 
                 setValue(maxValue * blockRect.X / lineLength);
             }
-
+            isClick = false;
         }
     }
 }

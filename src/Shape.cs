@@ -42,8 +42,11 @@ namespace peldetra
             p.DashStyle = DashStyle.Solid;
 
             e.Graphics.SmoothingMode = SmoothingMode.HighQuality;//设置图像的品质
-            e.Graphics.DrawPath(p, createGraphicsPath());//画出边框
-            e.Graphics.FillPath(SolidBrush, createGraphicsPath());//做一个填充
+            using (GraphicsPath path = createGraphicsPath())
+            {
+                e.Graphics.DrawPath(p, path);//画出边框
+                e.Graphics.FillPath(SolidBrush, path);//做一个填充
+            }
 
             p.Dispose();
             SolidBrush.Dispose();
@@ -54,10 +57,7 @@ namespace peldetra
             //CurvePath                       
             GraphicsPath path = new GraphicsPath();
 
-            if (radius == 0)
-            { 
-                radius = this.Height / 2;
-            }
+            radius = this.Height / 2;
 
             path.AddArc(new Rectangle(0,0, radius*2, radius*2), 180, 90);
             path.AddLine(radius, 0, this.Width - radius, 0);

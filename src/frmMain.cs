@@ -233,6 +233,7 @@ namespace peldetra
 				{
 					registry.SetValue("UseTCP", 1);
 				}
+				registry.Close();
 				currentUser.Close();
 			}
 			catch (Exception exception)
@@ -763,6 +764,7 @@ namespace peldetra
 			{
 				Log.WriteLog(exception, "解密", str);
 				System.Windows.Forms.MessageBox.Show("收到信息异常");
+				return;
 			}
 			if (this.currTab != 0 & needChangeFace)
 			{
@@ -1869,6 +1871,7 @@ namespace peldetra
 				}
 				catch (Exception)
 				{
+					System.Windows.Forms.MessageBox.Show("网络请求异常");
 				}
 				this.dgvFav_His.DataSource = this.favoriteData;
 				return;
