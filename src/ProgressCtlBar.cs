@@ -154,7 +154,7 @@ namespace peldetra
         {
             value = v;
             if (OnValueChanged != null)
-                OnValueChanged(this, (float)v / maxValue);
+                OnValueChanged(this, v / maxValue);
 
             Invalidate();
         }

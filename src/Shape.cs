@@ -65,10 +65,10 @@ namespace peldetra
             path.AddArc(new Rectangle(this.Width - borderWidth - radius * 2, 0, radius * 2, radius*2),270,90);
             path.AddLine(this.Width - borderWidth, radius + borderWidth, this.Width - borderWidth, this.Height - radius - borderWidth);
 
-            path.AddArc(new Rectangle(this.Width - borderWidth - radius*2, (int)(this.Height - borderWidth -radius*2), radius*2, radius*2), 0, 90);
+            path.AddArc(new Rectangle(this.Width - borderWidth - radius*2, this.Height - borderWidth -radius*2, radius*2, radius*2), 0, 90);
             path.AddLine(radius, this.Height - borderWidth, this.Width - radius, this.Height - borderWidth);
             
-            path.AddArc(new Rectangle(0, this.Height - radius*2, (int)(radius * 2), (int)(radius * 2 - borderWidth)), 90, 90);
+            path.AddArc(new Rectangle(0, this.Height - radius*2, radius * 2, radius * 2 - borderWidth), 90, 90);
             path.AddLine(0, radius, 0, this.Height - radius);
 
 

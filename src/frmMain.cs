@@ -522,7 +522,7 @@ namespace peldetra
 				string version = "";
 				using (StreamReader reader = new StreamReader(string.Concat(GlobalVar.AppPath, "\\version.txt"), Encoding.Default))
 				{
-					version = reader.ReadToEnd().TrimEnd(new char[] { '\n' }).TrimEnd(new char[] { '\r' });
+					version = reader.ReadToEnd().TrimEnd('\n').TrimEnd('\r');
 				}
 				string str = InternetHelper.PostInfo("http://media.example:8002/api/soft/upgrade.ashx", string.Concat("version=", version));
 				if (str == "")
@@ -714,7 +714,7 @@ namespace peldetra
 				Console.WriteLine(this.player.Error[i].errorCode);
 				Console.WriteLine(this.player.Error[i].errorDescription);
 				Console.WriteLine(this.player.Error[i].errorContext);
-				if ((this.player.Error[i].errorCode == -1072885353 || -this.player.Error[i].errorCode == 1072885352) && this.isCaching)
+				if ((this.player.Error[i].errorCode == -1072885353 || this.player.Error[i].errorCode == -1072885352) && this.isCaching)
 				{
 					this.isCaching = false;
 					Log.WriteLog("媒体文件格式错误", this.playingMediaId);
@@ -743,7 +743,7 @@ namespace peldetra
 			{
 				return;
 			}
-			this.player.Ctlcontrols.currentPosition = this.player.Ctlcontrols.currentItem.duration * (double)percent;
+			this.player.Ctlcontrols.currentPosition = this.player.Ctlcontrols.currentItem.duration * percent;
 		}
 
 		public void Play(string videoId, string videoName = "", bool needChangeFace = true)
@@ -766,7 +766,7 @@ namespace peldetra
 				System.Windows.Forms.MessageBox.Show("收到信息异常");
 				return;
 			}
-			if (this.currTab != 0 & needChangeFace)
+			if (this.currTab != 0 && needChangeFace)
 			{
 				this.currTab = 0;
 				this.setCurrentWindow(this.tabBFQ.Name);
@@ -1833,10 +1833,9 @@ namespace peldetra
 
 		private void setCurrentTab(Control currTabCtl)
 		{
-			Shape[] shapeArray = this.leftTabs;
-			for (int i = 0; i < (int)shapeArray.Length; i++)
+			for (int i = 0; i < this.leftTabs.Length; i++)
 			{
-				shapeArray[i].FillColor = System.Drawing.Color.FromArgb(255, 32, 32, 32);
+				this.leftTabs[i].FillColor = System.Drawing.Color.FromArgb(255, 32, 32, 32);
 			}
 			string name = currTabCtl.Name;
 			if (name == "labVideoList")
@@ -1985,17 +1984,15 @@ namespace peldetra
 			{
 				this.webBK.Dock = DockStyle.Fill;
 			}
-			Control[] controlArray = this.topTabs;
-			for (int i = 0; i < (int)controlArray.Length; i++)
+			for (int i = 0; i < this.topTabs.Length; i++)
 			{
-				Control control = controlArray[i];
-				if (control.Name == currCtlName)
+				if (this.topTabs[i].Name == currCtlName)
 				{
-					control.BackColor = System.Drawing.Color.FromArgb(255, 102, 106, 110);
+					this.topTabs[i].BackColor = System.Drawing.Color.FromArgb(255, 102, 106, 110);
 				}
 				else
 				{
-					control.BackColor = System.Drawing.Color.FromArgb(255, 51, 51, 51);
+					this.topTabs[i].BackColor = System.Drawing.Color.FromArgb(255, 51, 51, 51);
 				}
 			}
 		}
