@@ -253,7 +253,7 @@ namespace peldetra
 			this.webZJ.ScriptErrorsSuppressed = true;
 			this.webWK.ScriptErrorsSuppressed = true;
 			this.webVideo.ScriptErrorsSuppressed = true;
-			this.player.URL = string.Concat(Application.StartupPath, "\\ad.swf");
+			this.player.URL = Application.StartupPath + "\\ad.swf";
 			this.player.stretchToFit = true;
 			this.btnTreeCollapsed.Image = Resources.Collapse;
 			this.btnTreeCollapsed.SizeMode = PictureBoxSizeMode.CenterImage;
@@ -520,11 +520,11 @@ namespace peldetra
 			try
 			{
 				string version = "";
-				using (StreamReader reader = new StreamReader(string.Concat(GlobalVar.AppPath, "\\version.txt"), Encoding.Default))
+				using (StreamReader reader = new StreamReader(GlobalVar.AppPath + "\\version.txt", Encoding.Default))
 				{
 					version = reader.ReadToEnd().TrimEnd('\n').TrimEnd('\r');
 				}
-				string str = InternetHelper.PostInfo("http://media.example:8002/api/soft/upgrade.ashx", string.Concat("version=", version));
+				string str = InternetHelper.PostInfo("http://media.example:8002/api/soft/upgrade.ashx", "version=" + version);
 				if (str == "")
 				{
 					return;
@@ -536,21 +536,21 @@ namespace peldetra
 				}
 				if (verInfo.type == "1" && System.Windows.Forms.MessageBox.Show("发现新版本，请升级！", "升级提示", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
 				{
-					using (StreamWriter noteWriter = new StreamWriter(string.Concat(GlobalVar.AppPath, "\\updateinfo\\updatenote.txt"), false))
+					using (StreamWriter noteWriter = new StreamWriter(GlobalVar.AppPath + "\\updateinfo\\updatenote.txt", false))
 					{
 						if (verInfo.message != null)
 						{
 							noteWriter.Write(verInfo.message);
 						}
 					}
-					using (StreamWriter listWriter = new StreamWriter(string.Concat(GlobalVar.AppPath, "\\updateinfo\\updatefilelist.txt"), false))
+					using (StreamWriter listWriter = new StreamWriter(GlobalVar.AppPath + "\\updateinfo\\updatefilelist.txt", false))
 					{
 						foreach (string fileName in verInfo.list)
 						{
 							listWriter.WriteLine(fileName);
 						}
 					}
-					Process.Start(string.Concat(GlobalVar.AppPath, "\\update.exe"));
+					Process.Start(GlobalVar.AppPath + "\\update.exe");
 					System.Windows.Forms.Application.Exit();
 				}
 			}
@@ -558,7 +558,7 @@ namespace peldetra
 			{
 				try
 				{
-					using (StreamWriter versionWriter = new StreamWriter(string.Concat(GlobalVar.AppPath, "\\version.txt"), false))
+					using (StreamWriter versionWriter = new StreamWriter(GlobalVar.AppPath + "\\version.txt", false))
 					{
 						versionWriter.WriteLine("1.0");
 					}
@@ -579,7 +579,7 @@ namespace peldetra
 			{
 				if (this.currLeftTab == 1)
 				{
-					if (InternetHelper.PostInfo("http://media.example:8002/api/collect/del.ashx", string.Concat("id=", this.dgvFav_His.Rows[e.RowIndex].Cells["id"].Value.ToString())) != "")
+					if (InternetHelper.PostInfo("http://media.example:8002/api/collect/del.ashx", "id=" + this.dgvFav_His.Rows[e.RowIndex].Cells["id"].Value.ToString()) != "")
 					{
 						this.history.Remove(int.Parse(this.dgvFav_His.Rows[e.RowIndex].Cells["id"].Value.ToString()));
 						this.favoriteData.Rows.RemoveAt(e.RowIndex);
@@ -610,7 +610,7 @@ namespace peldetra
 
 		private void dispCurrUser()
 		{
-			this.labUserName.Text = string.Concat("当前用户:", GlobalVar.CurrentUserName);
+			this.labUserName.Text = "当前用户:" + GlobalVar.CurrentUserName;
 			this.labUserName.Left = base.Width - this.labUserName.Width - 20;
 			if (GlobalVar.CurrentUserName == "")
 			{
@@ -619,7 +619,7 @@ namespace peldetra
 				return;
 			}
 			this.btnLogin2.Image = Resources.登录状态;
-			this.toolTip1.SetToolTip(this.btnLogin2, string.Concat("当前用户", GlobalVar.CurrentUserName));
+			this.toolTip1.SetToolTip(this.btnLogin2, "当前用户" + GlobalVar.CurrentUserName);
 			this.setTitle();
 		}
 
@@ -696,7 +696,7 @@ namespace peldetra
 
 		private void player_PositionChange(object sender, AxWMPLib._WMPOCXEvents_PositionChangeEvent e)
 		{
-			this.labTime.Text = string.Concat(this.player.Ctlcontrols.currentPositionString, "/", this.player.currentMedia.durationString);
+			this.labTime.Text = this.player.Ctlcontrols.currentPositionString + "/" + this.player.currentMedia.durationString;
 		}
 
 		private void player_SizeChanged(object sender, EventArgs e)
@@ -723,12 +723,12 @@ namespace peldetra
 				else if (this.player.Error[i].errorCode != -1072885328 && this.player.Error[i].errorCode != 1072885327)
 				{
 					Exception exception = new Exception(this.player.Error[i].errorDescription);
-					string str = string.Concat(new object[] { "errorCode=", this.player.Error[i].errorCode, " errorContext=", this.player.Error[i].errorContext });
+					string str = "errorCode=" + this.player.Error[i].errorCode + " errorContext=" + this.player.Error[i].errorContext;
 					Log.WriteLog(exception, str, null);
 				}
 				if (this.player.Error[i].errorCode == -1072885304)
 				{
-					System.Windows.Forms.MessageBox.Show(string.Concat("媒体播放异常：", this.player.Error[i].errorDescription));
+					System.Windows.Forms.MessageBox.Show("媒体播放异常：" + this.player.Error[i].errorDescription);
 				}
 			}
 			if (this.btnPlay.Enabled)
@@ -749,7 +749,7 @@ namespace peldetra
 		public void Play(string videoId, string videoName = "", bool needChangeFace = true)
 		{
 			this.UseWaitCursor = true;
-			string str = InternetHelper.PostInfo("http://media.example:8002/api/user/authority.ashx", string.Concat(new object[] { "typeid=1&userid=", GlobalVar.CurrentUserId, "&videoid=", videoId }));
+			string str = InternetHelper.PostInfo("http://media.example:8002/api/user/authority.ashx", "typeid=1&userid=" + GlobalVar.CurrentUserId + "&videoid=" + videoId);
 			this.UseWaitCursor = false;
 			if (str == "")
 			{
@@ -857,7 +857,7 @@ namespace peldetra
 			{
 				try
 				{
-					FavoriteList favoriteList = Json.Parse<FavoriteList>(InternetHelper.PostInfo("http://media.example:8002/api/collect/list.ashx", string.Concat("user=", GlobalVar.CurrentUserId)));
+					FavoriteList favoriteList = Json.Parse<FavoriteList>(InternetHelper.PostInfo("http://media.example:8002/api/collect/list.ashx", "user=" + GlobalVar.CurrentUserId));
 					if (favoriteList.list != null)
 					{
 						foreach (TreeNodeInfo treeNodeInfo in favoriteList.list)
@@ -878,7 +878,7 @@ namespace peldetra
 			List<TreeNodeInfo> treeNodeInfos;
 			try
 			{
-				str = InternetHelper.PostInfo("http://media.example:8002/api/video/list.ashx", string.Concat("typeid=1&id=", parentId));
+				str = InternetHelper.PostInfo("http://media.example:8002/api/video/list.ashx", "typeid=1&id=" + parentId);
 				treeNodeInfos = Json.Parse<List<TreeNodeInfo>>(str);
 			}
 			catch (Exception exception)
@@ -894,7 +894,7 @@ namespace peldetra
 			List<TreeNodeInfo> treeNodeInfos;
 			try
 			{
-				treeNodeInfos = Json.Parse<List<TreeNodeInfo>>(InternetHelper.PostInfo("http://media.example:8002/api/video/search.ashx", string.Concat("key=", condition)));
+				treeNodeInfos = Json.Parse<List<TreeNodeInfo>>(InternetHelper.PostInfo("http://media.example:8002/api/video/search.ashx", "key=" + condition));
 			}
 			catch (Exception exception)
 			{
@@ -1859,7 +1859,7 @@ namespace peldetra
 				System.Windows.Forms.Application.DoEvents();
 				try
 				{
-					FavoriteList favoriteList = Json.Parse<FavoriteList>(InternetHelper.PostInfo("http://media.example:8002/api/collect/list.ashx", string.Concat("user=", GlobalVar.CurrentUserId)));
+					FavoriteList favoriteList = Json.Parse<FavoriteList>(InternetHelper.PostInfo("http://media.example:8002/api/collect/list.ashx", "user=" + GlobalVar.CurrentUserId));
 					if (favoriteList.list != null)
 					{
 						foreach (TreeNodeInfo treeNodeInfo in favoriteList.list)
@@ -2018,7 +2018,7 @@ namespace peldetra
 		{
 			try
 			{
-				string str = InternetHelper.PostInfo("http://media.example:8002/api/user/group.ashx", string.Concat("user=", GlobalVar.CurrentUserId));
+				string str = InternetHelper.PostInfo("http://media.example:8002/api/user/group.ashx", "user=" + GlobalVar.CurrentUserId);
 				if (str.IndexOf("type\":0") > 0)
 				{
 					this.labTileName.Text = "校视通   ";
@@ -2026,7 +2026,7 @@ namespace peldetra
 				else
 				{
 					int num = str.IndexOf("message") + 10;
-					this.labTileName.Text = string.Concat(str.Substring(num, str.Length - 4 - num), "   ");
+					this.labTileName.Text = str.Substring(num, str.Length - 4 - num) + "   ";
 					if (this.labTileName.Text.Trim() == "")
 					{
 						this.labTileName.Text = "校视通   ";
@@ -2135,10 +2135,10 @@ namespace peldetra
 			}
 			this.playProgress.Value = (int)(100.0 * this.player.Ctlcontrols.currentPosition / this.player.Ctlcontrols.currentItem.duration);
 			this.isCaching = false;
-			this.labTime.Text = string.Concat(this.player.Ctlcontrols.currentPositionString, "/", this.player.currentMedia.durationString);
+			this.labTime.Text = this.player.Ctlcontrols.currentPositionString + "/" + this.player.currentMedia.durationString;
 			if (this.player.network.bufferingProgress < 100 && !this.isLocalVideo)
 			{
-				this.labStatus.Text = string.Concat("正在缓冲,已完成 ", this.player.network.bufferingProgress.ToString(), "%");
+				this.labStatus.Text = "正在缓冲,已完成 " + this.player.network.bufferingProgress.ToString() + "%";
 				this.picLoading.Visible = true;
 				return;
 			}
@@ -2202,7 +2202,7 @@ namespace peldetra
 					return;
 				}
 			}
-			if (InternetHelper.PostInfo("http://media.example:8002/api/collect/add.ashx", string.Concat(new string[] { "user=", GlobalVar.CurrentUserId, "&id=", this.categoryTree.SelectedNode.Name })) == "")
+			if (InternetHelper.PostInfo("http://media.example:8002/api/collect/add.ashx", "user=" + GlobalVar.CurrentUserId + "&id=" + this.categoryTree.SelectedNode.Name) == "")
 			{
 				System.Windows.Forms.MessageBox.Show("收藏失败");
 			}
