@@ -223,13 +223,13 @@ namespace peldetra
 			{
 				RegistryKey currentUser = Registry.CurrentUser;
 				RegistryKey registry = currentUser.OpenSubKey("Software\\Microsoft\\MediaPlayer\\Preferences", true);
-				object value = registry.GetValue("UseUDP");
-				object obj = registry.GetValue("UseTCP");
-				if (value == null || value.ToString() == "0")
+				object useUdp = registry.GetValue("UseUDP");
+				object useTcp = registry.GetValue("UseTCP");
+				if (useUdp == null || useUdp.ToString() == "0")
 				{
 					registry.SetValue("UseUDP", 1);
 				}
-				if (obj == null || obj.ToString() == "0")
+				if (useTcp == null || useTcp.ToString() == "0")
 				{
 					registry.SetValue("UseTCP", 1);
 				}
@@ -842,8 +842,8 @@ namespace peldetra
 			this.panel3.Controls.Add(this.dgvFav_His);
 			this.setCurrentTab(this.labVideoList);
 			base.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.loadTree));
-			System.Threading.Thread thread1 = new System.Threading.Thread(new System.Threading.ThreadStart(this.task));
-			thread1.Start();
+			System.Threading.Thread taskThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.task));
+			taskThread.Start();
 			this.favoriteData.Columns.Add("id");
 			this.favoriteData.Columns.Add("videoname");
 			this.favoriteData.Columns.Add("videoid");
@@ -1750,24 +1750,24 @@ namespace peldetra
 				return;
 			}
 			nodeCollection.Clear();
-			foreach (TreeNodeInfo node in nodes)
+			foreach (TreeNodeInfo nodeInfo in nodes)
 			{
-				DevComponents.AdvTree.Node node1 = new DevComponents.AdvTree.Node()
+				DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node()
 				{
-					Text = node.name,
-					Name = node.id.ToString(),
-					Tag = node.type
+					Text = nodeInfo.name,
+					Name = nodeInfo.id.ToString(),
+					Tag = nodeInfo.type
 				};
-				if (node.type == 1)
+				if (nodeInfo.type == 1)
 				{
-					DevComponents.AdvTree.Node node2 = new DevComponents.AdvTree.Node()
+					DevComponents.AdvTree.Node loadingNode = new DevComponents.AdvTree.Node()
 					{
 						Name = "unknow",
 						Text = "待加载.."
 					};
-					node1.Nodes.Add(node2);
+					node.Nodes.Add(loadingNode);
 				}
-				nodeCollection.Add(node1);
+				nodeCollection.Add(node);
 				this.setLoadTreeWaitState(false);
 			}
 		}
@@ -2025,8 +2025,8 @@ namespace peldetra
 				}
 				else
 				{
-					int num = str.IndexOf("message") + 10;
-					this.labTileName.Text = str.Substring(num, str.Length - 4 - num) + "   ";
+					int start = str.IndexOf("message") + 10;
+					this.labTileName.Text = str.Substring(start, str.Length - 4 - start) + "   ";
 					if (this.labTileName.Text.Trim() == "")
 					{
 						this.labTileName.Text = "校视通   ";
